@@ -83,6 +83,8 @@ public class RunTests : GameTest
 		vomit.addSecondsOfPuke(-2.5f);
 		vomit.eatHamburger();
 		Assert.Equal(2.75f, vomit.howManySecondsOfPukeLeft(), 4);
+		Engine.Step();
+		Assert.NotEqual(Color.white, vomit.stomachFluid.GetComponent<UnityEngine.UI.Image>().color);
 
 		Level1.hamburgerGenerator.SetActive(true);
 		Engine.Run(4.1f);
@@ -129,6 +131,9 @@ public class RunTests : GameTest
 		Engine.Step();
 		Assert.Equal(2, Level1.scoreManager.getScore());
 		Assert.InRange(Level1.vomit.howManySecondsOfPukeLeft() - left, 0.25f, 0.255f);
+		Level1.kiddieGenerator.SetActive(true);
+		Engine.Step();
+		Assert.InRange(Object.FindObjectsOfType<Kid>().Length, 3, 4);
 	}
 
 	[Fact]
