@@ -52,10 +52,10 @@ public static class Program
 			+ ", generators on " + Level1.kiddieGenerator.activeSelf);
 
 		say("Puke down to fly, then up to stop climbing:");
-		hold(new Vector3(1, -1), 0.2f);
+		play(0.2f, null, new Vector3(1, -1));
 		say("  hero y " + Level1.hero.transform.position.y.ToString("F2") + ", in air " + heroAnimator.GetBool("inAir") + ", run sound " + Level1.hero.GetComponent<AudioSource>().isPlaying
 			+ ", neck twitching " + Level1.vomit.neck.GetComponent<Neck>().isTwitching + ", head aims " + Level1.hero.head.transform.rotation * new Vector3(1, 0) + ", noise " + Level1.vomit.vomitNoiseAudioSource.clip.name);
-		hold(new Vector3(1, 1), 1, () => Level1.hero.GetComponent<Rigidbody>().velocity.y <= 0);
+		play(1, () => Level1.hero.GetComponent<Rigidbody>().velocity.y <= 0, new Vector3(1, 1));
 		Engine.SetMouse(false, Input.mousePosition);
 		play(0.5f);
 		say("  released: hero y " + Level1.hero.transform.position.y.ToString("F2") + ", emitting " + Level1.vomit.GetComponent<ParticleEmitter>().emit + ", puke left " + Level1.vomit.howManySecondsOfPukeLeft().ToString("F2")
@@ -108,24 +108,20 @@ public static class Program
 
 	static void say(string line) { Console.WriteLine(line); }
 
-	static void play(float seconds, Func<bool> until = null)
+	/// <summary>Plays frames, holding the touch at fromNeck from the neck when given, else, while fighting,
+	/// at the nearest target that the puke reaches, aimed to keep the hero level.</summary>
+	static void play(float seconds, Func<bool> until = null, Vector3? fromNeck = null)
 	{
 		for (float t = 0; t < seconds && (until == null || !until()); t += 1f / 60)
 		{
-			MonoBehaviour target = fighting ? reached().FirstOrDefault() : null;
-			Transform hero = Level1.hero.transform;
-			float level = hero.GetComponent<Rigidbody>() ? (hero.GetComponent<Rigidbody>().velocity.y + hero.position.y) / 2 : 0;
-			if (fighting) Engine.SetMouse(target, target ? Camera.main.WorldToScreenPoint(new Vector3(target.transform.position.x, Level1.vomit.neck.position.y + level)) : Input.mousePosition);
-			Engine.Step();
-			contacts();
-		}
-	}
-
-	static void hold(Vector3 fromNeck, float seconds, Func<bool> until = null)
-	{
-		for (float t = 0; t < seconds && (until == null || !until()); t += 1f / 60)
-		{
-			Engine.SetMouse(true, Camera.main.WorldToScreenPoint(Level1.vomit.neck.position + fromNeck));
+			if (fromNeck != null) Engine.SetMouse(true, Camera.main.WorldToScreenPoint(Level1.vomit.neck.position + fromNeck.Value));
+			else if (fighting)
+			{
+				MonoBehaviour target = reached().FirstOrDefault();
+				Transform hero = Level1.hero.transform;
+				float level = hero.GetComponent<Rigidbody>() ? (hero.GetComponent<Rigidbody>().velocity.y + hero.position.y) / 2 : 0;
+				Engine.SetMouse(target, target ? Camera.main.WorldToScreenPoint(new Vector3(target.transform.position.x, Level1.vomit.neck.position.y + level)) : Input.mousePosition);
+			}
 			Engine.Step();
 			contacts();
 		}

@@ -64,8 +64,9 @@ namespace UnityEngine
 		/// <summary>The first enabled collider on the mask's layers whose bounds the ray meets.</summary>
 		internal static Collider hit(Vector3 origin, Vector3 direction, float distance, int layerMask, bool flat)
 		{
+			Vector3 unit = direction.normalized;
 			return Engine.live<Collider>().FirstOrDefault(c => c.enabled && (c is Collider2D) == flat && (layerMask >> c.gameObject.layer & 1) == 1
-				&& c.bounds.hit(origin, direction.normalized, distance));
+				&& c.bounds.hit(origin, unit, distance));
 		}
 	}
 
