@@ -36,7 +36,7 @@ public class Kid : MonoBehaviour
 		health -= multiplier;
 		// There is no dead check, so every further hit that still gets through after death calls
 		// kill again.
-		if (health < 0)
+		if (health <= 0)
 		{
 			kill();
 		}

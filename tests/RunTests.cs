@@ -124,7 +124,7 @@ public class RunTests : GameTest
 		Engine.Step();
 		Level1.vomit.addSecondsOfPuke(-1);
 		GameObject body = second.transform.FindChild("BodyCollider").gameObject;
-		for (int i = 0; i < 140; i++) body.SendMessage("OnParticleCollision");
+		for (int i = 0; i < 139; i++) body.SendMessage("OnParticleCollision");
 		Assert.False(second.isDead);
 		body.SendMessage("OnParticleCollision");
 		float left = Level1.vomit.howManySecondsOfPukeLeft();
