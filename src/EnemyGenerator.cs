@@ -24,9 +24,9 @@ public class EnemyGenerator : MonoBehaviour {
 	  timeSinceLastEnemySpawn += Time.deltaTime;
 	  if(timeSinceLastEnemySpawn > 1.75f){
 	    timeSinceLastEnemySpawn = 0f;
-	    // This assumes the last three prefabs are basketball, bully and black bully in that order,
+	    // This assumes the last three prefabs are bully, basketball and black bully in that order,
 	    // each one unlocked at a score of 5, 40 or 75.
-	    if(scoreManager.getScore() < 5){
+	    if(scoreManager.getScore() < SCORE_TO_INTRODUCE_BULLIES){
 	      randomPrefab = EnemyPrefabs[Random.Range(0, EnemyPrefabs.Length-3)];
 	    } else if(scoreManager.getScore() < SCORE_TO_INTRODUCE_BASKETBALLS){
 	      randomPrefab = EnemyPrefabs[Random.Range(0, EnemyPrefabs.Length-2)];

@@ -16,7 +16,7 @@ public class Hamburger : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 	  // Bobs 0.1 units around the spawn height, one full cycle per second.
-	  transform.position = new Vector3(transform.position.x, initY + 0.1f*Mathf.Sin(Time.time*2f*3.1415927f));
+	  transform.position = new Vector3(transform.position.x, initY + 0.1f*Mathf.Sin(Time.time*2f*Mathf.PI));
 	}
 	
 	void OnTriggerEnter(Collider c){

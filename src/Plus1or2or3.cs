@@ -14,7 +14,7 @@ public class Plus1or2or3 : MonoBehaviour {
 		Vomit theVomit = GameObject.FindWithTag("vomit").GetComponent<Vomit>();
 		// Refill only happens below 3 seconds left. Each point gives 0.25 s times the multiplier,
 		// so 3 points at 1x give 0.75 s.
-		if(theVomit.howManySecondsOfPukeLeft() < 3){
+		if(theVomit.howManySecondsOfPukeLeft() < Vomit.maxSecondsOfPuke){
 			theVomit.addSecondsOfPuke(0.25f*theAmountToPlus*multiplier);
 		}
 		scoreManager = GameObject.FindWithTag("ScoreManager").GetComponent<ScoreManager>();

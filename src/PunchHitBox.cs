@@ -14,8 +14,8 @@ public class PunchHitBox : MonoBehaviour {
 	}
 
 	void OnTriggerEnter(Collider c){
-		// A bully in state 2 never kills. Unfreezing rotation lets the hero's body spin.
-		if(c.tag == "Player" && bully.state != 2){
+		// A dead bully never kills. Unfreezing rotation lets the hero's body spin.
+		if(c.tag == "Player" && bully.state != Bully.DEAD){
 			c.GetComponent<Hero>().kill();
 			c.GetComponent<Hero>().GetComponent<Rigidbody>().freezeRotation = false;
 			transform.parent.GetComponent<Animator>().SetTrigger("Laugh");

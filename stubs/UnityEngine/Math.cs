@@ -137,6 +137,7 @@ namespace UnityEngine
 
 	public static class Mathf
 	{
+		public const float PI = (float)Math.PI;
 		public static float Sin(float f) { return (float)Math.Sin(f); }
 		public static float Lerp(float a, float b, float t) { return a + (b - a) * Math.Clamp(t, 0, 1); }
 
