@@ -43,8 +43,7 @@ public class BB_TwitterButton : MonoBehaviour {
 		//login is we need to
 		if (!SoomlaProfile.IsLoggedIn (Provider.TWITTER)) {
 			// The badge is passed with the login, so it is tied to a successful Twitter login.
-			Reward __reward = new BadgeReward ("loggedIn_Twitter", "Tweetmaster!");
-			SoomlaProfile.Login (Provider.TWITTER, string.Empty, __reward);
+			SoomlaProfile.Login (Provider.TWITTER, string.Empty, new BadgeReward ("loggedIn_Twitter", "Tweetmaster!"));
 		}
 
 		//perform this coroutine

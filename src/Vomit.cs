@@ -55,9 +55,9 @@ public class Vomit : MonoBehaviour {
 		
 		// Flashes the gauge to (196, 199, 140)/255, and updateStomachFluid fades it back to
 		// initColor.
-		float r = (float)196/(float)255;
-		float g = (float)199/(float)255;
-		float b = (float)140/(float)255;
+		float r = 196f/255f;
+		float g = 199f/255f;
+		float b = 140f/255f;
 		currentColor = new Color(r, g, b, initColor.a);
 	}
 
@@ -163,12 +163,12 @@ public class Vomit : MonoBehaviour {
 		updateStomachFluid();
 
 		// Regen and the emission timer pause once the hero is dead.
-		if(!hero.GetComponent<Hero>().isHeroDead()){
+		if(!hero.isHeroDead()){
 			this.regenPuke();
 			timeSinceLastSoundSphereEmission += Time.fixedDeltaTime;
 		}
 
-		if(tapped && !hero.GetComponent<Hero>().isHeroDead()){
+		if(tapped && !hero.isHeroDead()){
 			handleVomitNoiseAudioPlayer();
 			this.setHeadDirection();
 			if(this.secondsOfPukeLeft > 0)
