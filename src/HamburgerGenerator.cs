@@ -15,7 +15,7 @@ public class HamburgerGenerator : MonoBehaviour {
     if(timeSinceLastHamburger > timeToGenerateHamburger){
       timeSinceLastHamburger = 0f;
       // The prefab may be stored inactive, so each new copy is switched on.
-      GameObject hamburger = (GameObject) Instantiate(this.Hamburger, transform.position, Quaternion.identity);
+      GameObject hamburger = Instantiate(this.Hamburger, transform.position, Quaternion.identity);
       hamburger.SetActive(true);
     }
 	}

@@ -23,7 +23,7 @@ public class KiddieGenerator : MonoBehaviour {
 	}
 	
 	void generateKiddie(float xOffset){
-	  GameObject generatedKiddie = (GameObject) Instantiate(kiddies[Random.Range(0, kiddies.Length)], transform.position + new Vector3(xOffset, 0f), Quaternion.identity);
+	  GameObject generatedKiddie = Instantiate(kiddies[Random.Range(0, kiddies.Length)], transform.position + new Vector3(xOffset, 0f), Quaternion.identity);
           generatedKiddie.SetActive(true);
           changeLayer(generatedKiddie);
 	}

@@ -7,7 +7,7 @@ public class SingularKidGenerator : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		// Picks a prefab uniformly from kiddies; the upper bound is exclusive.
-		GameObject kid = (GameObject) Instantiate(this.kiddieGenerator.kiddies[Random.Range(0, this.kiddieGenerator.kiddies.Length)],
+		GameObject kid = Instantiate(this.kiddieGenerator.kiddies[Random.Range(0, this.kiddieGenerator.kiddies.Length)],
 		                                                     this.transform.position, Quaternion.identity);
 		kid.SetActive(true);
 		// Detaches the kid to the root, then this one-shot spawner removes itself.

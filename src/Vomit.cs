@@ -44,7 +44,7 @@ public class Vomit : MonoBehaviour {
 		if(timeSinceLastSoundSphereEmission > timeBetweenSoundSphereEmission)
 		{
 			timeSinceLastSoundSphereEmission = 0;
-			GameObject theSoundSphere = (GameObject) Instantiate(this.SoundSphere, transform.position, transform.rotation);
+			GameObject theSoundSphere = Instantiate(this.SoundSphere, transform.position, transform.rotation);
 			theSoundSphere.GetComponent<Rigidbody>().velocity = new Vector3(10 * dir.x, 7*dir.y + 2);
 			theSoundSphere.GetComponent<SoundSphere>().vomit = this;
 		}
