@@ -22,12 +22,7 @@ public static class Program
 	{
 		string data = Path.Combine(Path.GetTempPath(), "example-persistentData");
 		if (Directory.Exists(data)) Directory.Delete(data, true);
-		Engine.Reset(data);
-		Engine.RegisterLevel("Level1", Level1.Build);
-		Application.platform = RuntimePlatform.IPhonePlayer;
-		new GameObject("Preloader", typeof(BB_SoomlaStore), typeof(BB_SoomlaProfile)).tag = "SoomlaStore";
-		Engine.Step();
-		Engine.Step();
+		start(data, RuntimePlatform.IPhonePlayer);
 		say("Start: preloader kept through the load " + (bool)GameObject.FindWithTag("SoomlaStore") + ", camera size " + Camera.main.orthographicSize + " at aspect " + Camera.main.aspect.ToString("F4") + ", top score " + Level1.scoreManager.topScoreText.text);
 		Transform title = Level1.hero.title.transform;
 		play(0.4f);
@@ -104,6 +99,17 @@ public static class Program
 		play(3, () => Level1.hero != old);
 		play(0.1f);
 		say("  fresh Level1: old hero gone " + !old + ", score " + Level1.scoreManager.getScore() + ", top score " + Level1.scoreManager.topScoreText.text + ", dead " + Level1.hero.isHeroDead() + ", running " + Level1.hero.tappedToStart);
+	}
+
+	/// <summary>Empties the world, registers Level1 and creates the preloader, which loads it.</summary>
+	public static void start(string data, RuntimePlatform platform)
+	{
+		Engine.Reset(data);
+		Application.platform = platform;
+		Engine.RegisterLevel("Level1", Level1.Build);
+		new GameObject("Preloader", typeof(BB_SoomlaStore), typeof(BB_SoomlaProfile)).tag = "SoomlaStore";
+		Engine.Step();
+		Engine.Step();
 	}
 
 	static void say(string line) { Console.WriteLine(line); }

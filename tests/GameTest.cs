@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using Soomla.Store.Example;
 using UnityEngine;
 using Xunit;
 
@@ -18,13 +17,8 @@ public abstract class GameTest : IDisposable
 
 	protected void reset(RuntimePlatform platform)
 	{
-		Engine.Reset(data);
-		Application.platform = platform;
 		UnityEngine.Random.InitState(7);
-		Engine.RegisterLevel("Level1", Level1.Build);
-		new GameObject("Preloader", typeof(BB_SoomlaStore), typeof(BB_SoomlaProfile)).tag = "SoomlaStore";
-		Engine.Step();
-		Engine.Step();
+		Program.start(data, platform);
 	}
 
 	protected static void tap(float x, float y)
