@@ -24,10 +24,10 @@ namespace UnityEngine
 
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
 		{
-			T copy = Instantiate(original);
-			((GameObject)(Object)copy).transform.position = position;
-			((GameObject)(Object)copy).transform.rotation = rotation;
-			return copy;
+			GameObject copy = Engine.clone((GameObject)(Object)original);
+			copy.transform.position = position;
+			copy.transform.rotation = rotation;
+			return (T)(Object)copy;
 		}
 
 		public static T[] FindObjectsOfType<T>() where T : Object { return Engine.live<T>().ToArray(); }
